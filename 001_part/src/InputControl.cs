@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class InputControl : MonoBehaviour {
+	public static bool isFire;
+}
