@@ -118,7 +118,7 @@ public static class Host {
 
 	static void Battle () {
 		At(Obj("Player"), 0, 0, -10).tag = "Player";
-		Obj("GameManager");
+		Add<GameManager>("GameManager");
 		var cam = At(Obj("Main Camera"), 0, 1, -10);
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
@@ -142,7 +142,8 @@ public static class Host {
 		var explosion = Add<TimedObjectDestructor>("Explosion");
 		explosion.detachChildren = true;
 		Obj("Smoke", explosion.gameObject);
-		Btn("Fire", null);
+		var fire = Btn("Fire", null);
+		fire.onClick = fire.gameObject.AddComponent<InputControl>().Fire;
 		Music("Battle");
 		var pause = Add<SoundManager>("PausePanel");
 		pause.audioSound = pause.gameObject.AddComponent<AudioSource>();

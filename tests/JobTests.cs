@@ -79,6 +79,26 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void SoldierPatrolsRunsWhenThePlayerFiresShootsAndRestartsTheLevel () {
+		Host.Start("LoadingScene 4");
+		Play("wait 1");
+		Assert.True(Get<Animation>("Soldier").IsPlaying("Walk"));
+		Play("click Fire", "wait 0.1");
+		Assert.True(Get<Animation>("Soldier").IsPlaying("Run_Rifle"));
+		Play("wait 1");
+		Assert.True(GameObject.Find("canon"));
+		Assert.True(Get<Animation>("Soldier").IsPlaying("Shot_Rifle"));
+		Assert.Contains("sound: EnemyFire", printed.ToString());
+		Play("wait 5");
+		Assert.False(GameObject.Find("canon"));
+		Assert.DoesNotContain("no receiver", printed.ToString());
+		Play("wait 3");
+		Assert.Equal(2, printed.ToString().Split("scene loaded: LoadingScene 4").Length - 1);
+		Play("wait 0.5");
+		Assert.True(Get<Animation>("Soldier").IsPlaying("Walk"));
+	}
+
+	[Fact]
 	public void HelicopterLoopsThroughItsDestinationsAndFiresFromTheFirstArrival () {
 		Host.Start("LoadingScene 4");
 		var heli = Get<heliAI>("Helicopter");
