@@ -25,6 +25,23 @@ public class JobTests {
 	static bool Shown (string name) => GameObject.Find(name) && Get<Image>(name).enabled;
 
 	[Fact]
+	public void FirstLaunchPlaysIntroThenLoopAndTheMenuToggleKeepsSoundOffInTheBattle () {
+		Host.Start("Menu");
+		Assert.True(Get<Toggle>("Sound").isOn);
+		Assert.True(Get<AudioSource>("Music").isPlaying);
+		Assert.Equal("MenuIntro", Get<AudioSource>("Music").clip.name);
+		Play("wait 3.1");
+		Assert.Equal("MenuLoop", Get<AudioSource>("Music").clip.name);
+		Play("click Sound");
+		Assert.False(Get<AudioSource>("Music").isPlaying);
+		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
+		Host.Start("LoadingScene 4");
+		Assert.False(Get<Toggle>("PauseSound").isOn);
+		Assert.False(Get<AudioSource>("PausePanel").isPlaying);
+		Assert.False(Get<AudioSource>("Music").isPlaying);
+	}
+
+	[Fact]
 	public void PausePanelToggleStopsAndPlaysTheMusicAndSavesIt () {
 		Host.Start("LoadingScene 4");
 		Assert.True(Get<Toggle>("PauseSound").isOn);

@@ -10,8 +10,8 @@ public class MultipleSoundControl : MonoBehaviour {
     private void Awake() {
         Asource = GetComponent<AudioSource>();
 
-        // Awake runs before OnEnable, so on a first launch "Sound" still reads 0 here and the
-        // music does not start.
+        // Awake runs before OnEnable, so the first-run default is put in place here first.
+        OnEnable();
         if(PlayerPrefs.GetInt("Sound") == 1) {
             // The toggle exists only in level 0, so other levels skip it.
             if(Application.loadedLevel == 0) {

@@ -9,8 +9,8 @@ public class SoundManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// A missing key reads 0, so sound defaults to on only the first time.
-		if(PlayerPrefs.GetInt("SoundFirst") == 0) {
-			PlayerPrefs.SetInt("SoundFirst", 1);
+		if(PlayerPrefs.GetInt("Soundfirst") == 0) {
+			PlayerPrefs.SetInt("Soundfirst", 1);
             PlayerPrefs.SetInt("Sound",1);
 		}
 		// Applies the saved setting to both the toggle and the music.
