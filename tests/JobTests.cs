@@ -82,7 +82,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void ShopSellsForTheSavedScoreAndEquips () {
+	public void ShopSellsForTheSavedScoreUnlocksGunsUpToThePurchaseAndEquips () {
 		PlayerPrefs.SetFloat("Totalscore", 10000);
 		Host.Start("Shop");
 		Play("click next", "click next", "click next", "click Buy3");
@@ -90,7 +90,15 @@ public class JobTests {
 		Assert.True(GameObject.Find("message"));
 		Play("click prev", "click Buy2");
 		Assert.Equal("3000", Get<Text>("CurrentScore").text);
-		Play("click Equip2");
+		Play("click prev", "click prev", "click next");
+		Assert.Equal("3000", Get<Text>("RequiredScore").text);
+		Assert.False(Shown("Lock1"));
+		Assert.True(Shown("UnLock1"));
+		Play("click next");
+		Assert.False(Shown("Lock2"));
+		Play("click next");
+		Assert.True(Shown("Lock3"));
+		Play("click prev", "click Equip2");
 		Assert.Equal(2, PlayerPrefs.GetInt("EquipedWeapon"));
 		Assert.True(Shown("Equiped2"));
 	}

@@ -86,9 +86,9 @@ public class WeaponShop : MonoBehaviour {
 			equip[index].image.enabled=true;}
 		}
 		
-		// Only the gun matching GunPurchased is shown unlocked here. Any other non-free gun gets
-		// the lock button.
-		if(index==PlayerPrefs.GetInt("GunPurchased") && index!=0)
+		// Every gun from 1 up to GunPurchased is shown unlocked. Any other non-free gun gets the
+		// lock button.
+		if(index<=PlayerPrefs.GetInt("GunPurchased") && index!=0)
 		{
 			Buy[index].image.enabled=false;
 			UnLock[index].image.enabled=true;
