@@ -55,13 +55,17 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void CarouselBrowsesAndPlaysTheSecondMap () {
+	public void CarouselBrowsesShowsTheMessagePastTwoAndPlaysTheSecondMap () {
 		Host.Start("Menu");
 		Play("click next", "click next");
 		Assert.False(GameObject.Find("Map2"));
 		Assert.True(GameObject.Find("Map3"));
-		Play("click next", "click next");
+		Play("click next", "click next", "click play");
 		Assert.Contains("next does not react", printed.ToString());
+		Assert.True(GameObject.Find("Message"));
+		Play("wait 5");
+		Assert.False(GameObject.Find("Message"));
+		Assert.Equal("Menu", Application.loadedLevelName);
 		Play("click prev", "click play");
 		Assert.Equal(2, PlayerPrefs.GetInt("Scene"));
 		Assert.Equal("LevelSelection2", Application.loadedLevelName);

@@ -45,7 +45,7 @@ public class SceneManager : MonoBehaviour {
 	}
 	public void SelectScene() {	
         // Preview 0 loads level 2 and saves "Scene" 1; preview 1 loads level 3 and saves 2. Other
-        // previews do nothing.
+        // previews show the Message for 5 s.
         if(index == 0) {
             Click();
             PlayerPrefs.SetInt("Scene",1) ;
@@ -56,6 +56,7 @@ public class SceneManager : MonoBehaviour {
             PlayerPrefs.SetInt("Scene",2);
             Application.LoadLevel(3);
         }
+        else StartCoroutine(message());
 	}
     void Click () {
         if (PlayerPrefs.GetInt("Sound") == 1) {
