@@ -34,8 +34,9 @@ namespace UnityEngine {
 		public static GameObject FindWithTag (string tag) => all.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
 		public static GameObject FindGameObjectWithTag (string tag) => FindWithTag(tag);
 		public void SendMessage (string method, object value) {
-			if (!components.OfType<MonoBehaviour>().ToList().Aggregate(false, (got, b) => b.Call(method, value) | got))
-				Debug.Log("SendMessage " + method + " has no receiver!");
+			bool got = false;
+			foreach (var b in components.OfType<MonoBehaviour>().ToList()) got |= b.Call(method, value);
+			if (!got) Debug.Log("SendMessage " + method + " has no receiver!");
 		}
 		internal void Destroy () {
 			destroyed = true;
