@@ -102,6 +102,9 @@ public class JobTests {
 		Assert.False(Shown("Lock2"));
 		Play("click next");
 		Assert.True(Shown("Lock3"));
+		Assert.False(Shown("Equip3"));
+		Play("click next", "click prev");
+		Assert.False(Shown("Equip3"));
 		Play("click prev", "click Equip2");
 		Assert.Equal(2, PlayerPrefs.GetInt("EquipedWeapon"));
 		Assert.True(Shown("Equiped2"));
@@ -123,6 +126,8 @@ public class JobTests {
 		Assert.DoesNotContain("no receiver", printed.ToString());
 		Play("wait 3");
 		Assert.Equal(2, printed.ToString().Split("scene loaded: LoadingScene 4").Length - 1);
+		string volley = printed.ToString().Split("\nfire\n")[1];
+		Assert.Equal(3, volley.Split("sound: EnemyFire").Length - 1);
 		Play("wait 0.5");
 		Assert.True(Get<Animation>("Soldier").IsPlaying("Walk"));
 	}
@@ -160,7 +165,8 @@ public class JobTests {
 	[Fact]
 	public void LevelSelectionShowsUnityAdsAndTheRequestedInterstitial () {
 		Host.Start("LevelSelection");
-		Assert.Contains("Unity Ads: ad shown", printed.ToString());
+		Play("wait 1.5");
+		Assert.Single(printed.ToString().Split('\n'), line => line == "Unity Ads: ad shown");
 		Play("click 1", "wait 2");
 		Assert.Contains("AdMob: interstitial shown", printed.ToString());
 	}

@@ -164,6 +164,7 @@ public class WayPoint : MonoBehaviour {
 		yield return new WaitForSeconds(5);
 		GameObject.Find("GameManager").SendMessage("PlayerDie",3.0f);
 		canon.SetActive(false);
+			On=false;
 			isrun=true;
 		}
 	}

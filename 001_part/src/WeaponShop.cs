@@ -105,9 +105,9 @@ public class WeaponShop : MonoBehaviour {
 		
 		
 		Scoring();
-		// This runs after the lock branch, so the equip button ends up visible on every gun,
-		// including gun 0.
-		equip[index].image.enabled=true;
+		// After the lock branch, the equip button is shown on every owned gun, gun 0 included,
+		// and hidden on locked ones.
+		equip[index].image.enabled=index<=PlayerPrefs.GetInt("GunPurchased");
 	}	
 	
 	public void PrevBtn()
@@ -142,7 +142,7 @@ public class WeaponShop : MonoBehaviour {
 		{
 			if(index!=0){
 			equiped[index].image.enabled=false;
-			equip[index].image.enabled=true;
+			equip[index].image.enabled=index<=PlayerPrefs.GetInt("GunPurchased");
 			Debug.Log("asd"+PlayerPrefs.GetInt("EquipedWeapon"));}
 		}
 		

@@ -11,16 +11,20 @@ public class unityAddShow : MonoBehaviour {
         		GameObject.Find ("AddMob").GetComponent<GoogleMobileAdsDemoScript> ().RequestInterstitial();
 		Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID", false);
 
-		// Checked only once; Update never retries, so an unready ad is skipped.
+		// Initialization takes a while, so Update checks again each frame until the ad is shown.
 		if (Advertisement.IsReady()){
 
 			Advertisement.Show();
+			enabled=false;
 		}
 
 	}
 	
 	// Update is called once per frame
 	void Update () {
-	
+		if (Advertisement.IsReady()){
+			Advertisement.Show();
+			enabled=false;
+		}
 	}
 }
