@@ -159,7 +159,7 @@ public class WeaponShop : MonoBehaviour {
 	public void Scoring()
 	{
 		if(index==0){
-		RequiredScore.text= "Free".ToString();}
+		RequiredScore.text= "Free";}
 		
 		if(index==1)
 		{
@@ -193,7 +193,7 @@ public class WeaponShop : MonoBehaviour {
 		if(requiredScore	<=	PlayerPrefs.GetFloat("Totalscore")){
 			PlayerPrefs.SetInt("GunPurchased",index);
 			PlayerPrefs.SetFloat("Totalscore",PlayerPrefs.GetFloat("Totalscore")-requiredScore);
-			RequiredScore.text= "0".ToString();
+			RequiredScore.text= "0";
 			
 			CurrentScore.text = PlayerPrefs.GetFloat("Totalscore").ToString("0");
 			
@@ -240,7 +240,6 @@ public class WeaponShop : MonoBehaviour {
 	{
 		// This also plays the click sound, including when called from Start.
 		Click();
-		PlayerPrefs.GetInt("EquipedWeapon");
 		 equip[PlayerPrefs.GetInt("EquipedWeapon")].image.enabled=false;
 		 equiped[PlayerPrefs.GetInt("EquipedWeapon")].image.enabled=true;
 	}

@@ -10,7 +10,7 @@ public partial class bord : MonoBehaviour
 
     public virtual void Start()
     {
-        cam = (GameObject.FindGameObjectWithTag("MainCamera") as GameObject).camera;
+        cam = GameObject.FindGameObjectWithTag("MainCamera").camera;
         // Type 1 pins bottom-left, type 2 bottom-right, 8 units ahead; others stay put.
         if (type == 1)
             transform.position = cam.ScreenToWorldPoint(new Vector3(0, 0, 8));
