@@ -37,7 +37,7 @@ public class MultipleSoundControl : MonoBehaviour {
     }
     public void ToggleSound() {
         if(sounds.isOn == true) {
-            StartCoroutine(Wait());
+            StartCoroutine(PlayLoop());
             PlayerPrefs.SetInt("Sound",1);
         }
         else if(sounds.isOn == false) {
@@ -56,7 +56,7 @@ public class MultipleSoundControl : MonoBehaviour {
         Asource.Play ();
         Asource.loop = true;
     }
-    IEnumerator Wait() {
+    IEnumerator PlayLoop() {
         Asource.clip = Sounds[0];
         Asource.Play ();
         Asource.loop = true;

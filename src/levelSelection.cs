@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class levelSelection : MonoBehaviour {
 
-	private Button btn_name;
+	private Button button;
 	int LevelNumber;
 	
 	public AudioClip ClickBtn;
@@ -30,10 +30,10 @@ public class levelSelection : MonoBehaviour {
 		
 		if(Application.loadedLevelName=="LevelSelection" || Application.loadedLevelName=="LevelSelection2"){
 		    if(gameObject.GetComponent<Button>()) {
-		    btn_name = this.GetComponent<Button>();
+		    button = this.GetComponent<Button>();
 			
 			// Level buttons must be named with a bare integer, because int.Parse throws otherwise.
-			LevelNumber =int.Parse(btn_name.name);
+			LevelNumber =int.Parse(button.name);
 		    
 		    }
 		}
@@ -42,15 +42,15 @@ public class levelSelection : MonoBehaviour {
 	
 	void Start () {
 	
-	 if(btn_name){
+	 if(button){
 	 // Buttons numbered below the saved completion mark are playable. For example, a mark of 4
 	 // enables buttons 1 to 3.
 	 if(LevelNumber<PlayerPrefs.GetInt("Scene_"+PlayerPrefs.GetInt("Scene")+"_Level_Complete_")){
 		      
-			  btn_name.interactable=true;
+			  button.interactable=true;
 		    }else{
 		
-			btn_name.interactable=false;
+			button.interactable=false;
 		    }
 			}
 	}
