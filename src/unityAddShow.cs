@@ -11,13 +11,7 @@ public class unityAddShow : MonoBehaviour {
         		GameObject.Find ("AddMob").GetComponent<GoogleMobileAdsDemoScript> ().RequestInterstitial();
 		Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID", false);
 
-		// Initialization takes a while, so Update checks again each frame until the ad is shown.
-		if (Advertisement.IsReady()){
-
-			Advertisement.Show();
-			enabled=false;
-		}
-
+		// Initialization takes a while, so Update checks each frame, this one too, until it shows the ad.
 	}
 	
 	// Update is called once per frame
